@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Lets animation events or UI buttons switch an Animator on and off.
+/// </summary>
+public class CallAnimation : MonoBehaviour
+{
+    public Animator mAnimator;
+
+    public void RunAnimation()
+    {
+        mAnimator.enabled = true;
+    }
+
+	public void DisableAnimation()
+    {
+        mAnimator.enabled = false;
+    }
+ 
+}
