@@ -58,7 +58,7 @@ public class GoldenIngredient : MonoBehaviour {
         else if (UnbiasedTime.Instance.Now() > DateEvents.GetDate(GoldenDateKey))
         {
             TimeSpan TimeIn = UnbiasedTime.Instance.Now() - DateEvents.GetDate(GoldenDateKey);
-            if (TimeIn.Hours != 0 && (TimeIn.Hours + UnityEngine.Random.Range(0,2)) >= 6)
+            if ((int)TimeIn.TotalHours != 0 && ((int)TimeIn.TotalHours + UnityEngine.Random.Range(0,2)) >= 6)
             {
                 DateEvents.UpdateDatePair(GoldenDateKey, UnbiasedTime.Instance.Now().AddHours(6));
                 mRenderer.enabled = true;

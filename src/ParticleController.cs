@@ -31,7 +31,7 @@ public class ParticleController : MonoBehaviour
     /// Does nothing if no instance has woken yet; an empty pool grows by one instance, so the pool
     /// size is the peak number in flight.
     /// </summary>
-    public static void SpawnCoinAtPosition(Vector3 OriginalPosition, float AmmountToGive, ScaleTweenV2 originTween = null)
+    public static void SpawnCoinAtPosition(Vector3 OriginalPosition, float AmmountToGive = 1, ScaleTweenV2 originTween = null)
     {
         if (instance == null || instance.coins == null)
         {

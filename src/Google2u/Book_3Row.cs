@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System;
 using Google2u;
-using Google2u.Filtering;
 
 namespace Google2u
 {

@@ -1,0 +1,4 @@
+public static class AlchemistMood
+{
+    public static int moodLevel = 0;
+}

@@ -1,0 +1,4 @@
+public static class TutorialManager
+{
+    public static bool onTutorial = false;
+}

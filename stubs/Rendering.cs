@@ -1,0 +1,162 @@
+// Stand-in for the Unity engine's rendering, animation, audio, camera and 2D physics components. Not the real
+// engine: nothing is drawn or heard; these keep the state the game scripts set and read (sprites, colours,
+// alpha, play flags), the Animator sends its clip events, colliders answer overlap and pointer tests.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Sprite : Object { }
+    public class AudioClip : Object { }
+
+    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+
+    public class Texture2D : Object
+    {
+        public int width, height;
+        public TextureFormat format = TextureFormat.RGBA32;
+        Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+        public void ReadPixels(Rect source, int destX, int destY) { } // no frame buffer: the picture stays blank
+    }
+
+    public class Material : Object
+    {
+        readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+        public Material() { }
+        public Material(Material source) { foreach (var kv in source.offsets) offsets[kv.Key] = kv.Value; }
+        public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
+        public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled { get; set; } = true;
+        public Material material { get; set; }
+    }
+
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+    }
+
+    public class CanvasGroup : Behaviour
+    {
+        float m_Alpha = 1;
+        public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
+        public bool interactable = true, blocksRaycasts = true;
+    }
+
+    // Clip events: AddClipEvent(time, method) sends the method to the components of this GameObject that long
+    // (scene time) after the Animator was last enabled; enabling it again restarts the clip.
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
+        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        readonly List<(float time, string method)> clipEvents = new List<(float, string)>();
+        [NonSerialized] double startTime;
+        [NonSerialized] int next;
+
+        public void SetInteger(string name, int value) => ints[name] = value;
+        public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
+        public void SetBool(string name, bool value) => bools[name] = value;
+        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
+
+        public void AddClipEvent(float time, string method)
+        {
+            clipEvents.Add((time, method));
+            clipEvents.Sort((x, y) => x.time.CompareTo(y.time));
+        }
+
+        internal override void OnEngineEnable() { startTime = Engine.SceneTime; next = 0; }
+
+        internal void FireDue()
+        {
+            while (live && next < clipEvents.Count && clipEvents[next].time <= Engine.SceneTime - startTime + 1e-6)
+                gameObject.SendMessage(clipEvents[next++].method);
+        }
+    }
+
+    // Legacy Animation: only whether it plays.
+    public class Animation : Behaviour
+    {
+        [NonSerialized] bool playing;
+        public bool isPlaying => playing;
+        public bool Play() { playing = true; return true; }
+        public void Stop() { playing = false; }
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public float volume = 1;
+        public bool loop, mute;
+        [NonSerialized] bool playing;
+        public bool isPlaying => playing;
+        public void Play() { playing = clip != null; }
+        public void Stop() { playing = false; }
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+    }
+
+    // Orthographic, 100 pixels per world unit, Screen.width x Screen.height with the camera's x/y at the centre.
+    public class Camera : Behaviour
+    {
+        public static Camera main
+        {
+            get
+            {
+                foreach (var g in Engine.objects)
+                    foreach (var c in g.components)
+                        if (c is Camera cam && c.alive && cam.isActiveAndEnabled) return cam;
+                var go = new GameObject("Main Camera");
+                go.transform.position = new Vector3(0, 0, -10);
+                return go.AddComponent<Camera>();
+            }
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            var c = transform.position;
+            return new Vector3(c.x + (p.x - Screen.width / 2f) / 100f, c.y + (p.y - Screen.height / 2f) / 100f, c.z + p.z);
+        }
+
+        public Vector3 WorldToScreenPoint(Vector3 w)
+        {
+            var c = transform.position;
+            return new Vector3((w.x - c.x) * 100f + Screen.width / 2f, (w.y - c.y) * 100f + Screen.height / 2f, w.z - c.z);
+        }
+    }
+
+    public class Collider2D : Behaviour
+    {
+        public Vector2 offset;
+        internal virtual bool Meets(Vector2 centre, float radius) => false;
+    }
+
+    // An axis-aligned box of `size` world units around the object's position + offset.
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size = Vector2.one;
+        internal override bool Meets(Vector2 p, float radius)
+        {
+            Vector2 c = (Vector2)transform.position + offset;
+            float dx = Math.Max(Math.Abs(p.x - c.x) - size.x / 2, 0), dy = Math.Max(Math.Abs(p.y - c.y) - size.y / 2, 0);
+            return dx * dx + dy * dy <= radius * radius;
+        }
+    }
+
+    public static class Physics2D
+    {
+        public static Collider2D[] OverlapCircleAll(Vector2 point, float radius, int layerMask = -1)
+        {
+            var hits = new List<Collider2D>();
+            foreach (var c in Engine.comps)
+                if (c is Collider2D col && col.isActiveAndEnabled && (layerMask & (1 << c.go.layer)) != 0 && col.Meets(point, radius))
+                    hits.Add(col);
+            return hits.ToArray();
+        }
+    }
+}
