@@ -494,7 +494,9 @@ public class MainScene
         {
             case "click":
                 if (!Buttons.TryGetValue(arg, out var button)) return "no button " + arg;
-                if (!button.gameObject.activeInHierarchy || !button.interactable) return arg + " is not available";
+                // A room object (its 2D collider) takes taps only while its collider is on, as the engine's raycast would.
+                if (!button.gameObject.activeInHierarchy || !button.interactable || button.GetComponent<Collider2D>() is { enabled: false })
+                    return arg + " is not available";
                 button.onClick.Invoke();
                 Engine.Step(1);
                 return "clicked " + arg;

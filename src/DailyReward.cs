@@ -175,6 +175,7 @@ public class DailyReward : MonoBehaviour
         if (DateEvents.GetDate(DailyRewardKey) < UnbiasedTime.Instance.Now())
         {
             SetNextDayReward();
+            DailyRewardMenu.SetActive(false);
             // Coins are 100 to 549 because the int upper bound is exclusive.
             int Coins = Random.Range(100, 550);
 

@@ -85,6 +85,8 @@ public class Fader : MonoBehaviour
 
             yield return waitTime;
         }
+        // 0.05f summed twenty times passes 1, so the loop's last colour is at 0.95: end on the target.
+        fade.color = TargetColor;
         FadeNumerator = null;
         fade.raycastTarget = false;
         if (endFadeAction != null)

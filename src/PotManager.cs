@@ -224,6 +224,8 @@ public class PotManager : MonoBehaviour {
             fixedValue += 5 * 0.01f;
             yield return new WaitForFixedUpdate();
         }
+        // The summed steps stop short of 1: end on the normal colour.
+        PaintWater(NormalWaterColor);
     }
 
     public void PaintWater(Color iColor) 
@@ -452,8 +454,8 @@ public class PotManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Spawns 15 single coins 0.1 s apart, then one batch with the rest of an amount above 15. For
-    /// example, 40 gives 15 singles and a batch of 25.
+    /// Spawns up to 15 single coins 0.1 s apart, then one batch with the rest of an amount above 15.
+    /// For example, 40 gives 15 singles and a batch of 25, and 9 gives 9 singles.
     /// </summary>
     private IEnumerator CallGoldGift (int Ammount = 10) 
     {
@@ -465,7 +467,7 @@ public class PotManager : MonoBehaviour {
             ExtraGive = true;
             fixedReward = Ammount - 15;
         }
-        for (int i = 0; i < 15; i++) 
+        for (int i = 0; i < Mathf.Min(Ammount, 15); i++) 
         {
             ParticleController.SpawnCoinAtPosition(WaterSprites[0].transform.position, RewardCount, tween);
             yield return new WaitForSeconds(0.1f);
@@ -541,14 +543,14 @@ public class PotManager : MonoBehaviour {
             Singleton<UM_NotificationController>.Instance.CancelAllLocalNotifications();
             Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Alchademy!!", LanguageWizard.GetGameText(firstNotifRows[UnityEngine.Random.Range(0, firstNotifRows.Length)]), (int)NewSpan.TotalSeconds);
             
-            // Each reminder delay is now plus an offset, minus the brew end time.
-            TimeSpan Span = UnbiasedTime.Instance.Now().AddHours(6) - PotManager.GetPotEndTime();
+            // Each reminder comes that long after the brew ends: end time plus an offset, minus now.
+            TimeSpan Span = PotManager.GetPotEndTime().AddHours(6) - UnbiasedTime.Instance.Now();
             Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Alchademy!!", LanguageWizard.GetGameText(Google2u.Game.rowIds.notification_6h), (int)Span.TotalSeconds);
             
-            Span = UnbiasedTime.Instance.Now().AddDays(2) - PotManager.GetPotEndTime();
+            Span = PotManager.GetPotEndTime().AddDays(2) - UnbiasedTime.Instance.Now();
             Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Alchademy!!", LanguageWizard.GetGameText(Google2u.Game.rowIds.notification_48h), (int)Span.TotalSeconds);
             
-            Span = UnbiasedTime.Instance.Now().AddDays(7) - PotManager.GetPotEndTime();
+            Span = PotManager.GetPotEndTime().AddDays(7) - UnbiasedTime.Instance.Now();
             Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification("Alchademy!!", LanguageWizard.GetGameText(Google2u.Game.rowIds.notification_76h), (int)Span.TotalSeconds);
         }
     }
