@@ -230,8 +230,9 @@ public class MainScene
         PromoField = Make<TMP_InputField>("PromoField", menu);
         Promo = Go("HyperNetPromo").AddComponent<HyperNetPromo>();
         Set(Promo, "field", PromoField);
+        // The promo server stand-in on this machine (README), never the address written in HyperNetPromo.
         var promoUrl = Environment.GetEnvironmentVariable("POTIONGAME_PROMO_URL");
-        if (!string.IsNullOrEmpty(promoUrl)) Promo.url = promoUrl;
+        Promo.url = string.IsNullOrEmpty(promoUrl) ? "http://127.0.0.1:8085/api/claim/" : promoUrl;
         Btn("Promo", menu, () => Promo.CallPromoCode());
         var cover = Make<GetBookCover>("TomeCover", tomes);
         TomeCover = cover.coverRenderer = cover.gameObject.AddComponent<Image>();

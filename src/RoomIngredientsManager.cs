@@ -19,19 +19,8 @@ public class RoomIngredientsManager : MonoBehaviour
         BuildBook();
     }
 
-    void OnDestroy()
-    {
-        RecipesManager.BookLoaded -= BuildBook;
-    }
-
     void BuildBook()
     {
-        if (this == null)
-        {
-            // A manager of an unloaded scene that was not sent OnDestroy.
-            RecipesManager.BookLoaded -= BuildBook;
-            return;
-        }
         LevelIngredients.Clear();
         TrophyIngredients.Clear();
         List<ChichenMergeData> data = RecipesManager.GetBookData(RecipesManager.currentBook);

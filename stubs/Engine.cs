@@ -277,42 +277,6 @@ namespace UnityEngine
                 if (ReferenceEquals(r.owner.go, g)) r.done = true;
         }
 
-        internal static void DestroyObject(GameObject g)
-        {
-            if (g.hier && !Quiet) { g.m_Active = false; Refresh(g); }
-            Sweep(g);
-            g.transform.m_Parent?.children.Remove(g.transform);
-            g.transform.m_Parent = null;
-        }
-
-        static void Sweep(GameObject g)
-        {
-            foreach (var ch in g.transform.children.ToArray()) Sweep(ch.go);
-            foreach (var c in g.components.ToArray())
-                if (c is MonoBehaviour mb && mb.awoken && !Quiet) Call(mb, M(mb).OnDestroy);
-            foreach (var c in g.components) { c.destroyed = true; comps.Remove(c); }
-            foreach (var r in routines)
-                if (ReferenceEquals(r.owner.go, g)) r.done = true;
-            g.destroyed = true;
-            objects.Remove(g);
-            version++;
-        }
-
-        internal static void DestroyComponent(Component c)
-        {
-            if (c is Transform) { Debug.LogError("Can't destroy Transform component of " + c.name + "."); return; }
-            if (c is Behaviour b && b.live) Disable(b);
-            if (c is MonoBehaviour mb)
-            {
-                if (mb.awoken) Call(mb, M(mb).OnDestroy);
-                StopCoroutines(mb, r => true);
-            }
-            c.destroyed = true;
-            c.go.components.Remove(c);
-            comps.Remove(c);
-            version++;
-        }
-
         // ---- coroutines ----
         internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
@@ -390,7 +354,7 @@ namespace UnityEngine
 
         internal sealed class Messages
         {
-            public MethodInfo Awake, OnEnable, OnDisable, Start, Update, FixedUpdate, OnDestroy,
+            public MethodInfo Awake, OnEnable, OnDisable, Start, Update, FixedUpdate,
                 OnApplicationPause, OnApplicationFocus, OnMouseDown, OnMouseUp, OnMouseUpAsButton;
             static readonly Dictionary<Type, Messages> cache = new Dictionary<Type, Messages>();
             static readonly Dictionary<(Type, string), MethodInfo> named = new Dictionary<(Type, string), MethodInfo>();
@@ -402,7 +366,7 @@ namespace UnityEngine
                 {
                     Awake = Find(t, "Awake", null), OnEnable = Find(t, "OnEnable", null), OnDisable = Find(t, "OnDisable", null),
                     Start = Find(t, "Start", null), Update = Find(t, "Update", null), FixedUpdate = Find(t, "FixedUpdate", null),
-                    OnDestroy = Find(t, "OnDestroy", null), OnApplicationPause = Find(t, "OnApplicationPause", typeof(bool)),
+                    OnApplicationPause = Find(t, "OnApplicationPause", typeof(bool)),
                     OnApplicationFocus = Find(t, "OnApplicationFocus", typeof(bool)), OnMouseDown = Find(t, "OnMouseDown", null),
                     OnMouseUp = Find(t, "OnMouseUp", null), OnMouseUpAsButton = Find(t, "OnMouseUpAsButton", null),
                 };

@@ -42,14 +42,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
 
-        public static void Destroy(Object obj)
-        {
-            if (!obj) return;
-            if (obj is GameObject g) Engine.DestroyObject(g);
-            else if (obj is Component c) Engine.DestroyComponent(c);
-            else obj.destroyed = true;
-        }
-
         // Clones a GameObject tree (or a component's GameObject) with its components, copying fields and
         // pointing references into the original at the matching clones.
         static Object Clone(Object original, Transform parent)
@@ -277,7 +269,7 @@ namespace UnityEngine
     }
 
     // World position = parent's position + localPosition; no rotation or scale maths.
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -291,9 +283,6 @@ namespace UnityEngine
             set => localPosition = m_Parent is null ? value : value - m_Parent.position;
         }
         public Transform parent { get => m_Parent; set => SetParent(value, true); }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)

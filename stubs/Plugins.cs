@@ -18,8 +18,6 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static bool IsReady() => true;
-        public static bool IsReady(string placementId) => true;
-        public static void Show(string placementId) => Show(placementId, null);
         public static void Show(string placementId, ShowOptions options)
         {
             Console.WriteLine("[Ad] " + placementId);

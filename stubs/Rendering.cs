@@ -60,9 +60,7 @@ namespace UnityEngine
         [NonSerialized] int next;
 
         public void SetInteger(string name, int value) => ints[name] = value;
-        public int GetInteger(string name) => ints.TryGetValue(name, out var v) ? v : 0;
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out var v) && v;
 
         public void AddClipEvent(float time, string method)
         {
@@ -91,14 +89,12 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1;
-        public bool loop, mute;
+        public bool loop;
         [NonSerialized] bool playing;
         public bool isPlaying => playing;
         public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 
     // Orthographic, 100 pixels per world unit, Screen.width x Screen.height with the camera's x/y at the centre.

@@ -20,7 +20,6 @@ namespace UnityEngine
         class Store
         {
             public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
@@ -42,22 +41,20 @@ namespace UnityEngine
         static void Put<T>(Dictionary<string, T> into, string key, T value)
         {
             if (into.TryGetValue(key, out var old) && EqualityComparer<T>.Default.Equals(old, value)) return;
-            store.ints.Remove(key); store.floats.Remove(key); store.strings.Remove(key);
+            store.ints.Remove(key); store.strings.Remove(key);
             into[key] = value;
             Save();
         }
 
         public static void SetInt(string key, int value) => Put(store.ints, key, value);
-        public static void SetFloat(string key, float value) => Put(store.floats, key, value);
         public static void SetString(string key, string value) => Put(store.strings, key, value ?? "");
         public static int GetInt(string key, int defaultValue = 0) => store.ints.TryGetValue(key, out var v) ? v : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => store.floats.TryGetValue(key, out var v) ? v : defaultValue;
         public static string GetString(string key, string defaultValue = "") => store.strings.TryGetValue(key, out var v) ? v : defaultValue;
-        public static bool HasKey(string key) => store.ints.ContainsKey(key) || store.floats.ContainsKey(key) || store.strings.ContainsKey(key);
+        public static bool HasKey(string key) => store.ints.ContainsKey(key) || store.strings.ContainsKey(key);
 
         public static void DeleteKey(string key)
         {
-            if (store.ints.Remove(key) | store.floats.Remove(key) | store.strings.Remove(key)) Save();
+            if (store.ints.Remove(key) | store.strings.Remove(key)) Save();
         }
 
         public static void DeleteAll() { store = new Store(); Save(); }
@@ -137,7 +134,6 @@ namespace UnityEngine
         }
 
         public string url { get; }
-        public bool isDone => task.IsCompleted;
         public string text { get { WaitDone(); return m_Text; } }
         public string error { get { WaitDone(); return m_Error; } }
         internal bool WaitDone() { task.Wait(); return true; }
@@ -148,6 +144,5 @@ namespace UnityEngine
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, options);
-        public static string ToJson(object obj) => JsonSerializer.Serialize(obj, obj.GetType(), options);
     }
 }
