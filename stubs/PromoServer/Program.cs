@@ -11,18 +11,6 @@ using System.Text;
 using System.Text.Json;
 using System.Web;
 
-public class CallData
-{
-    public string slug;
-    public string gane;
-    public string token;
-    public string status;
-    public string reward_type;
-    public int quantity;
-    public string created;
-    public string reply;
-}
-
 public static class Program
 {
     class Reward { public string Type; public int Quantity; }
@@ -45,7 +33,6 @@ public static class Program
         }
 
         var claimed = new HashSet<string>(StringComparer.OrdinalIgnoreCase); // "code\nuuid"
-        var json = new JsonSerializerOptions { IncludeFields = true };
         string prefix = "http://127.0.0.1:" + port + "/";
         var listener = new HttpListener();
         listener.Prefixes.Add(prefix);
@@ -61,7 +48,7 @@ public static class Program
             HttpListenerContext c;
             try { c = listener.GetContext(); }
             catch (Exception) when (stopping) { break; }
-            try { Handle(c, rewards, claimed, json); }
+            try { Handle(c, rewards, claimed); }
             catch (Exception e) { Console.WriteLine("error: " + e.Message); try { c.Response.Abort(); } catch (Exception) { } }
         }
         listener.Close();
@@ -69,7 +56,7 @@ public static class Program
         return 0;
     }
 
-    static void Handle(HttpListenerContext c, Dictionary<string, Reward> rewards, HashSet<string> claimed, JsonSerializerOptions json)
+    static void Handle(HttpListenerContext c, Dictionary<string, Reward> rewards, HashSet<string> claimed)
     {
         HttpListenerRequest req = c.Request;
         string time = DateTime.UtcNow.ToString("HH:mm:ss");
@@ -85,23 +72,26 @@ public static class Program
         string uuid = form["uuid"] ?? "";
         string code = form["reward"] ?? "";
 
-        var d = new CallData { slug = code, gane = "potiongame", token = uuid, status = "error",
-            reward_type = "NONE", quantity = 0, created = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ") };
+        // The reply has the fields of the game's CallData.
+        string status = "error", type = "NONE", reply;
+        int quantity = 0;
         Reward reward;
         if (!rewards.TryGetValue(code, out reward))
-            d.reply = "Unknown code";
+            reply = "Unknown code";
         else if (!claimed.Add(code + "\n" + uuid))
-            d.reply = "Code already claimed";
+            reply = "Code already claimed";
         else
         {
-            d.status = "ok";
-            d.reward_type = reward.Type;
-            d.quantity = reward.Quantity;
-            d.reply = "";
+            status = "ok";
+            type = reward.Type;
+            quantity = reward.Quantity;
+            reply = "";
         }
         Console.WriteLine(time + " POST " + req.Url.AbsolutePath + " uuid=" + uuid + " reward=" + code +
-            " -> " + d.status + " " + d.reward_type + " " + d.quantity + (d.reply == "" ? "" : " (" + d.reply + ")"));
-        Send(c.Response, 200, "application/json", JsonSerializer.Serialize(d, json));
+            " -> " + status + " " + type + " " + quantity + (reply == "" ? "" : " (" + reply + ")"));
+        var d = new { slug = code, gane = "potiongame", token = uuid, status, reward_type = type, quantity,
+            created = DateTime.UtcNow.ToString("yyyy-MM-ddTHH:mm:ss.fffZ"), reply };
+        Send(c.Response, 200, "application/json", JsonSerializer.Serialize(d));
     }
 
     static void Send(HttpListenerResponse res, int code, string type, string text)
