@@ -74,7 +74,6 @@ public class MainScene
         return this;
     }
 
-    public GameObject Get(string name) => Engine.Objects.FirstOrDefault(o => o.name == name);
 
     void Build()
     {
