@@ -74,7 +74,6 @@ public class MainScene
         return this;
     }
 
-
     void Build()
     {
         Make<Camera>("Main Camera").transform.position = new Vector3(0, 0, -10);
