@@ -600,7 +600,7 @@ public class MainScene
         o.Add("promo field: " + PromoField.text);
         o.Add("random name: " + RandomName.text.text);
         if (AndroidDialog.Open != null) o.Add("dialog: " + AndroidDialog.Open.title + ": " + AndroidDialog.Open.message);
-        o.Add("notifications: " + (Engine.Find<UM_NotificationController>()?.Scheduled.Count ?? 0));
+        o.Add("notifications: " + (Engine.Find<UM_NotificationController>()?.Scheduled ?? 0));
         o.Add("golden ingredient: " + (Golden.mRenderer.enabled && Golden.mRenderer.color.a > 0 ? "visible" : "hidden"));
         o.Add("bubbles: " + Bubbles.bubbles.Count(b => b.gameObject.activeInHierarchy));
         o.Add("background offset: " + F(Scroll.backGroundMaterial.GetTextureOffset("_MainTex").x));

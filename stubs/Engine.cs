@@ -29,7 +29,6 @@ namespace UnityEngine
         public static DateTime LaunchTime { get; private set; }
         public static DateTime Now => LaunchTime.AddTicks(steps * StepTicks + sleptTicks);
         public static bool QuitRequested { get; internal set; }
-        public static IReadOnlyList<GameObject> Objects => objects;
         internal static double SceneTime => steps * 0.02;
         internal static bool Quiet => loading || suspend > 0;
         internal static int NextSerial() => ++serialCounter;

@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
@@ -39,21 +38,14 @@ namespace UnityEngine
         public override int GetHashCode() => serial;
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
         // Clones a GameObject tree (or a component's GameObject) with its components, copying fields and
         // pointing references into the original at the matching clones.
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject source = original as GameObject ?? (original as Component)?.go;
-            if (source is null)
-            {
-                var copy = (Object)original.MemberwiseClone();
-                copy.serial = Engine.NextSerial();
-                return copy;
-            }
+            GameObject source = original as GameObject ?? ((Component)original).go;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();
             GameObject root;
@@ -63,8 +55,7 @@ namespace UnityEngine
                 root = CopyShape(source, map, pairs);
                 foreach (var (from, to) in pairs) CopyFields(from, to, map);
                 root.name = source.name + "(Clone)";
-                if (parent is null) root.transform.localPosition = source.transform.position;
-                else root.transform.SetParent(parent, false);
+                root.transform.localPosition = source.transform.position;
             }
             finally { Engine.suspend--; }
             if (root.hier && !Engine.Quiet) Engine.ActivateTree(root);
@@ -98,41 +89,14 @@ namespace UnityEngine
                     if (!f.IsDefined(typeof(NonSerializedAttribute), false) && CloneValue(f.GetValue(from), map, out var v)) f.SetValue(to, v);
         }
 
-        // False: a value the engine would not serialize (dictionaries, iterators...); the clone keeps its own.
+        // Values and engine objects (references into the original point at its clones); false for any other
+        // reference, which the clone keeps its own of.
         static bool CloneValue(object v, Dictionary<object, object> map, out object r)
         {
             r = v;
             if (v is null || v is string || v.GetType().IsValueType) return true;
             if (map.TryGetValue(v, out var done)) { r = done; return true; }
-            if (v is Object) return true;
-            if (v is Delegate d)
-            {
-                if (d.Target != null && map.TryGetValue(d.Target, out var target)) r = Delegate.CreateDelegate(d.GetType(), target, d.Method);
-                return true;
-            }
-            var type = v.GetType();
-            if (v is Array a)
-            {
-                var n = Array.CreateInstance(type.GetElementType(), a.Length);
-                map[v] = r = n;
-                for (int i = 0; i < a.Length; i++) { CloneValue(a.GetValue(i), map, out var e); n.SetValue(e, i); }
-                return true;
-            }
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
-            {
-                var n = (IList)Activator.CreateInstance(type);
-                map[v] = r = n;
-                foreach (var e in (IList)v) { CloneValue(e, map, out var ce); n.Add(ce); }
-                return true;
-            }
-            if (type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly)
-            {
-                var n = RuntimeHelpers.GetUninitializedObject(type);
-                map[v] = r = n;
-                CopyFields(v, n, map);
-                return true;
-            }
-            return false;
+            return v is Object;
         }
     }
 
@@ -142,13 +106,11 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Active = true, hier = true;
         public int layer;
 
-        public GameObject() : this("New Game Object") { }
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
-            Attach(Array.IndexOf(components, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform());
+            Attach(new Transform());
             Engine.objects.Add(this);
-            foreach (var t in components) AddComponent(t);
         }
 
         public Transform transform => (Transform)components[0];
@@ -197,29 +159,6 @@ namespace UnityEngine
             foreach (var c in components) if (c is T t && c.alive) return t;
             return default;
         }
-        public T[] GetComponents<T>()
-        {
-            var l = new List<T>();
-            foreach (var c in components) if (c is T t && c.alive) l.Add(t);
-            return l.ToArray();
-        }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            var all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default;
-        }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            Collect(this, l, includeInactive);
-            return l.ToArray();
-        }
-        static void Collect<T>(GameObject g, List<T> l, bool inactive)
-        {
-            if (!inactive && !g.activeInHierarchy) return;
-            l.AddRange(g.GetComponents<T>());
-            foreach (var ch in g.transform.children) Collect(ch.go, l, inactive);
-        }
 
         public void SendMessage(string methodName) => Engine.SendMessage(this, methodName);
     }
@@ -232,10 +171,6 @@ namespace UnityEngine
         public GameObject gameObject => go;
         public Transform transform => go.transform;
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
     }
 
     public class Behaviour : Component
@@ -282,7 +217,7 @@ namespace UnityEngine
             get => m_Parent is null ? localPosition : m_Parent.position + localPosition;
             set => localPosition = m_Parent is null ? value : value - m_Parent.position;
         }
-        public Transform parent { get => m_Parent; set => SetParent(value, true); }
+        public Transform parent => m_Parent;
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)

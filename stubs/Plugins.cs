@@ -45,28 +45,17 @@ namespace SA.Common.Pattern
 
 namespace SA.Common.Models
 {
-    public class ScheduledNotification
-    {
-        public int id;
-        public string title, text;
-        public int seconds;
-        public DateTime fireTime;
-    }
-
     public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_NotificationController>
     {
-        public List<ScheduledNotification> Scheduled = new List<ScheduledNotification>();
-        int lastId;
+        public int Scheduled; // how many are pending
 
         public int ScheduleLocalNotification(string title, string message, int seconds)
         {
-            var n = new ScheduledNotification { id = ++lastId, title = title, text = message, seconds = seconds, fireTime = Engine.Now.AddSeconds(seconds) };
-            Scheduled.Add(n);
             Console.WriteLine("[Notification] in " + seconds + " s: " + title + ": " + message);
-            return n.id;
+            return ++Scheduled;
         }
 
-        public void CancelAllLocalNotifications() => Scheduled.Clear();
+        public void CancelAllLocalNotifications() => Scheduled = 0;
     }
 
     public class AndroidNotificationManager : SA.Common.Pattern.Singleton<AndroidNotificationManager>

@@ -9,23 +9,18 @@ namespace UnityEngine
     public class Sprite : Object { }
     public class AudioClip : Object { }
 
-    public enum TextureFormat { RGB24, RGBA32, ARGB32 }
+    public enum TextureFormat { RGB24 }
 
     public class Texture2D : Object
     {
         public int width, height;
-        public TextureFormat format = TextureFormat.RGBA32;
-        Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) { this.width = width; this.height = height; }
         public void ReadPixels(Rect source, int destX, int destY) { } // no frame buffer: the picture stays blank
     }
 
     public class Material : Object
     {
         readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
-        public Material() { }
-        public Material(Material source) { foreach (var kv in source.offsets) offsets[kv.Key] = kv.Value; }
         public Vector2 GetTextureOffset(string name) => offsets.TryGetValue(name, out var v) ? v : Vector2.zero;
         public void SetTextureOffset(string name, Vector2 value) => offsets[name] = value;
     }
@@ -33,7 +28,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
     }
 
     public class SpriteRenderer : Renderer
@@ -46,21 +40,18 @@ namespace UnityEngine
     {
         float m_Alpha = 1;
         public float alpha { get => m_Alpha; set => m_Alpha = Mathf.Clamp01(value); }
-        public bool interactable = true, blocksRaycasts = true;
     }
 
     // Clip events: AddClipEvent(time, method) sends the method to the components of this GameObject that long
     // (scene time) after the Animator was last enabled; enabling it again restarts the clip.
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
         readonly List<(float time, string method)> clipEvents = new List<(float, string)>();
         [NonSerialized] double startTime;
         [NonSerialized] int next;
 
-        public void SetInteger(string name, int value) => ints[name] = value;
-        public void SetBool(string name, bool value) => bools[name] = value;
+        public void SetInteger(string name, int value) { } // no animation states to drive
+        public void SetBool(string name, bool value) { }
 
         public void AddClipEvent(float time, string method)
         {
@@ -77,13 +68,11 @@ namespace UnityEngine
         }
     }
 
-    // Legacy Animation: only whether it plays.
+    // Legacy Animation: nothing moves.
     public class Animation : Behaviour
     {
-        [NonSerialized] bool playing;
-        public bool isPlaying => playing;
-        public bool Play() { playing = true; return true; }
-        public void Stop() { playing = false; }
+        public bool Play() => true;
+        public void Stop() { }
     }
 
     public class AudioSource : Behaviour
@@ -128,17 +117,16 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
         internal virtual bool Meets(Vector2 centre, float radius) => false;
     }
 
-    // An axis-aligned box of `size` world units around the object's position + offset.
+    // An axis-aligned box of `size` world units around the object's position.
     public class BoxCollider2D : Collider2D
     {
         public Vector2 size = Vector2.one;
         internal override bool Meets(Vector2 p, float radius)
         {
-            Vector2 c = (Vector2)transform.position + offset;
+            Vector2 c = transform.position;
             float dx = Math.Max(Math.Abs(p.x - c.x) - size.x / 2, 0), dy = Math.Max(Math.Abs(p.y - c.y) - size.y / 2, 0);
             return dx * dx + dy * dy <= radius * radius;
         }

@@ -56,8 +56,6 @@ namespace UnityEngine
         {
             if (store.ints.Remove(key) | store.strings.Remove(key)) Save();
         }
-
-        public static void DeleteAll() { store = new Store(); Save(); }
     }
 
     // The art is not in the repo: Load gives a blank asset named after the last part of the path (the same one
@@ -104,27 +102,23 @@ namespace UnityEngine
     {
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
         public void AddField(string fieldName, string value) => fields.Add(new KeyValuePair<string, string>(fieldName, value));
-        public void AddField(string fieldName, int i) => AddField(fieldName, i.ToString());
     }
 
-    // GET (url only) or application/x-www-form-urlencoded POST (with a form). error is null on success,
-    // "<code> <reason>" on an HTTP error status, the exception message on a network failure.
-    public class WWW : IDisposable
+    // An application/x-www-form-urlencoded POST. error is null on success, "<code> <reason>" on an HTTP error
+    // status, the exception message on a network failure.
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task task;
         string m_Text = "", m_Error;
 
-        public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
         {
-            this.url = url;
             task = Task.Run(async () =>
             {
                 try
                 {
-                    using var response = form == null ? await client.GetAsync(url)
-                        : await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
+                    using var response = await client.PostAsync(url, new FormUrlEncodedContent(form.fields));
                     m_Text = await response.Content.ReadAsStringAsync();
                     if (!response.IsSuccessStatusCode)
                         m_Error = (int)response.StatusCode + " " + (response.ReasonPhrase ?? response.StatusCode.ToString());
@@ -133,11 +127,9 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; }
         public string text { get { WaitDone(); return m_Text; } }
         public string error { get { WaitDone(); return m_Error; } }
         internal bool WaitDone() { task.Wait(); return true; }
-        public void Dispose() { }
     }
 
     public static class JsonUtility

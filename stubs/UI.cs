@@ -8,7 +8,6 @@ using UnityEngine.Events;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
     public class UnityEvent
@@ -41,7 +40,7 @@ namespace UnityEngine.UI
     public class Button : Selectable
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
     }
 }
 

@@ -304,7 +304,7 @@ public class JobTests
         Assert.Equal("1.00", s.Line("fade"));
         Assert.Contains("Hint", s.Windows());
         s.Command("wait 5");
-        InRange(0, 9, (int)(float.Parse(s.Line("fade"), System.Globalization.CultureInfo.InvariantCulture) * 100));
+        Assert.Equal("0.00", s.Line("fade"));
         Assert.DoesNotContain("Hint", s.Windows());
 
         s.Command("click Menu");

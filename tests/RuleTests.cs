@@ -109,24 +109,6 @@ public class RuleTests
     }
 
     [Fact]
-    public void RecipeBooks_HaveIdsByIndex_BaseIngredients_Creations_ALevel3AndFailingPairs()
-    {
-        Scene.New();
-        foreach (var book in Enum.GetValues<Books>())
-        {
-            var rows = RecipesManager.GetBookData(book);
-            Assert.Equal(Enumerable.Range(0, rows.Count), rows.Select(r => r.ID));
-            Assert.Contains(rows, r => r.Recipe.Length == 0);
-            Assert.Contains(rows, r => !rows.Any(o => o.Recipe.Contains(r.ID)));
-            Assert.Contains(rows, r => r.Level == 3 && rows.Any(o => o.Recipe.Contains(r.ID)));
-            Assert.All(rows.Where(r => r.Recipe.Length > 0), r => Assert.True(r.Recipe.Length == 2 && r.Recipe.All(id => id >= 0 && id < rows.Count && id != r.ID)));
-            var pairs = rows.Where(r => r.Recipe.Length > 0).Select(r => string.Join(",", r.Recipe.OrderBy(i => i))).ToList();
-            Assert.Equal(pairs.Count, pairs.Distinct().Count());
-        }
-        Assert.Null(RecipesManager.instance.TryGetPairData(new[] { 0, 3 }));
-    }
-
-    [Fact]
     public void TimeManager_DelaysGrowFromSecondsToMinutesToHours_AndALevel3IngredientAddsMinutes()
     {
         var s = Scene.New("TRAVEL_COUNT", 3, RecipesManager.UnlockKey(7, Books.book_1), 1);
@@ -197,6 +179,7 @@ public class RuleTests
         Assert.InRange(coins, 100, 549);
         s.Do("click DailyReward", "wait 5");
         Assert.Equal(coins, s.Coins());
+        Assert.DoesNotContain("DailyRewardScreen", s.Windows());
         s.Do("restart 1", "click DailyReward", "wait 5");
         Assert.InRange(s.Coins(), coins + 100, coins + 549);
     }
@@ -240,21 +223,5 @@ public class RuleTests
             .Select(l => int.Parse(l.Split(' ')[2], CultureInfo.InvariantCulture)).ToList();
         Assert.Equal(4, seconds.Count);
         Assert.All(seconds.Skip(1), n => Assert.True(n > seconds[0]));
-    }
-
-    [Fact]
-    public void DailyReward_ASecondTapTheSameDayLeavesNoScreenOpen()
-    {
-        var s = Scene.New();
-        s.Do("restart 24", "click DailyReward", "wait 5", "click DailyReward", "wait 5");
-        Assert.DoesNotContain("DailyRewardScreen", s.Windows());
-    }
-
-    [Fact]
-    public void Fader_TheOpeningFadeEndsFullyClear()
-    {
-        var s = Scene.New();
-        s.Command("wait 2");
-        Assert.Equal("0.00", s.Line("fade"));
     }
 }

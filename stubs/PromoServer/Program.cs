@@ -60,12 +60,6 @@ public static class Program
     {
         HttpListenerRequest req = c.Request;
         string time = DateTime.UtcNow.ToString("HH:mm:ss");
-        if (req.HttpMethod != "POST")
-        {
-            Console.WriteLine(time + " " + req.HttpMethod + " " + req.Url.AbsolutePath + " -> 405");
-            Send(c.Response, 405, "text/plain", "POST a form with uuid and reward\n");
-            return;
-        }
         string body;
         using (var r = new StreamReader(req.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
         NameValueCollection form = HttpUtility.ParseQueryString(body);
