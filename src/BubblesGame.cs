@@ -21,7 +21,7 @@ public class BubblesGame : MonoBehaviour {
 			if (CurrentIndex >= bubbles.Count) {
 				CurrentIndex = 0;
 			}
-			transform.SetParent (bubblesParent);
+			bubbles [CurrentIndex].transform.SetParent (bubblesParent);
 			// Deactivating first makes an already active bubble restart its OnEnable logic instead
 			// of being ignored.
 			bubbles [CurrentIndex].gameObject.SetActive (false);

@@ -51,7 +51,7 @@ public class CanvasManager : MonoBehaviour
 	[SerializeField] BookShop BooksManager;
     public static CanvasManager instance;
     public static Color FadedBack = new Color(0f, 0f, 0f, 0.3f);
-    public static Color BrownDisable = new Color(116f, 95f, 54f, 1f);
+    public static Color BrownDisable = new Color(116f / 255f, 95f / 255f, 54f / 255f, 1f);
     IEnumerator UpdateCoinNum;
     public Material TextMaterial;
     int MenuCoinCount = -1;

@@ -12,17 +12,17 @@ public static class DateEvents
     public static Dictionary<string, System.DateTime> dates = null;
 
     /// <summary>
-    /// The format follows the current culture, and StringToDate parses with the same culture, so
-    /// the two must stay paired.
+    /// The format is the invariant culture's, and StringToDate parses with the same culture, so a
+    /// saved date reads the same whatever the device's language or region.
     /// </summary>
     public static string DateToString(System.DateTime iDate)
     {
-        return iDate.ToString();
+        return iDate.ToString(System.Globalization.CultureInfo.InvariantCulture);
     }
 
     public static System.DateTime StringToDate(string iDate)
     {
-        return System.DateTime.Parse(iDate, System.Globalization.CultureInfo.CurrentCulture, System.Globalization.DateTimeStyles.AssumeLocal);
+        return System.DateTime.Parse(iDate, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal);
     }
 
     public static void UpdateDatePair(string Key, System.DateTime dateString)
@@ -69,11 +69,13 @@ public static class DateEvents
 
             i++;
         }
-        // Removes at most one stale index slot after the ones just written.
-        if (PlayerPrefs.HasKey("SavedTime_Key_" + (i + 1)))
+        // Removes at most one stale index slot, the one right after those just written.
+        if (PlayerPrefs.HasKey("SavedTime_Key_" + i))
         {
-            PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + (i + 1)));
-            PlayerPrefs.DeleteKey("SavedTime_Key_" + (i + 1));
+            // Its date key may have moved to a lower slot: delete that key only if no date holds it.
+            if (!dates.ContainsKey(PlayerPrefs.GetString("SavedTime_Key_" + i)))
+                PlayerPrefs.DeleteKey(PlayerPrefs.GetString("SavedTime_Key_" + i));
+            PlayerPrefs.DeleteKey("SavedTime_Key_" + i);
         }
     }
 

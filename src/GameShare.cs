@@ -76,6 +76,7 @@ public class GameShare : MonoBehaviour {
             string ShareMessage = LanguageWizard.GetGameText(BFDActivator.wasIngredient? IngredientsShares[UnityEngine.Random.Range(0, IngredientsShares.Length)] : CreationShares[UnityEngine.Random.Range(0, CreationShares.Length)]);
             Debug.Log("ShareIntent");
             UM_ShareUtility.ShareMedia("Alchademy!", ShareMessage, tex);
+            Destroy(tex);
             Inventory.AddCoins(100);
         }
         
@@ -124,6 +125,7 @@ public class GameShare : MonoBehaviour {
             tex.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
             string ShareMessage = LanguageWizard.GetGameText(Google2u.Game.rowIds.str_share_alchemist);
             UM_ShareUtility.ShareMedia("Alchademy!", ShareMessage, tex);
+            Destroy(tex);
             Inventory.AddCoins(100);
             for (int i = 0; i < PushAlchemistShare.Length; i++)
             {
@@ -139,6 +141,7 @@ public class GameShare : MonoBehaviour {
     }
 	private void HandleActionPermissionsRequestCompleted (AN_GrantPermissionsResult res) {
         Debug.Log("HandleActionPermissionsRequestCompleted");
+        PermissionsManager.ActionPermissionsRequestCompleted -= HandleActionPermissionsRequestCompleted;
 		foreach(KeyValuePair<AN_Permission, AN_PermissionState> entry in res.RequestedPermissionsState) {
             if(entry.Value == AN_PermissionState.PERMISSION_GRANTED)
             {

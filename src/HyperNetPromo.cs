@@ -55,13 +55,13 @@ public class HyperNetPromo : MonoBehaviour
             rawJson = www.text;
             initialized = true;
             root = JsonUtility.FromJson<CallData>(www.text);
-            if (root.reward_type.ToUpper() == "GEMS")
+            if (root.reward_type?.ToUpper() == "GEMS")
             {
                 ParticleController.SpawnGemAtPosition(field.transform.position, root.quantity);
                 Debug.Log("Added Gems Key_ " + root.quantity);
                 field.text = "(=n.n=)";
             }
-            else if (root.reward_type.ToUpper() == "COINS")
+            else if (root.reward_type?.ToUpper() == "COINS")
             {
                 ParticleController.SpawnCoinAtPosition(field.transform.position, root.quantity);
                 Debug.Log("Added Coins Key_ " + root.quantity);

@@ -34,6 +34,13 @@ public class PopupsWizard : MonoBehaviour
         PotManager.EndTravel += TrySpawnPopUpWeekly;
     }
 
+    private void OnDestroy()
+    {
+        PotManager.StartTravel -= RandomizeBannerType;
+        PotManager.StartTravel -= RateUsCall;
+        PotManager.EndTravel -= TrySpawnPopUpWeekly;
+    }
+
     private void RateUsCall()
     {
         // Shows once, at exactly the twentieth travel, unless the player has already rated or

@@ -40,6 +40,9 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)Clone(original);
 
+        // Frees an asset such as a Texture2D: from then on it equals null.
+        public static void Destroy(Object obj) { if (obj is not null) obj.destroyed = true; }
+
         // Clones a GameObject tree (or a component's GameObject) with its components, copying fields and
         // pointing references into the original at the matching clones.
         static Object Clone(Object original)

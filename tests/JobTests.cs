@@ -230,6 +230,8 @@ public class JobTests
         s.Command("wait 10");
         Assert.Equal("hidden", s.Line("golden ingredient"));
         Assert.Equal("GoldenIngredient is not available", s.Command("click GoldenIngredient"));
+        s.Command("restart 30");
+        Assert.Equal("visible", s.Line("golden ingredient"));
     }
 
     [Fact]

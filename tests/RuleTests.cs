@@ -11,18 +11,26 @@ public class RuleTests
     [Fact]
     public void DateEvents_AFreshLoadReadsBackSavedDates_AndAnUnknownKeyIsMinValue()
     {
+        var region = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
         var s = Scene.New();
         var date = new DateTime(2025, 3, 10, 12, 34, 56);
         DateEvents.UpdateDatePair("TEST_A", date);
         DateEvents.UpdateDatePair("TEST_B", date.AddDays(3));
         DateEvents.UpdateDatePair("TEST_A", date.AddHours(1));
         var golden = DateEvents.GetDate(GoldenIngredient.GoldenDateKey);
-        s.Command("restart 1");
-        Assert.Equal(golden, DateEvents.GetDate(GoldenIngredient.GoldenDateKey), TimeSpan.FromSeconds(1));
-        Assert.Equal(date.AddHours(1), DateEvents.GetDate("TEST_A"));
-        Assert.Equal(date.AddDays(3), DateEvents.GetDate("TEST_B"));
-        Assert.Equal(Scene.Launch.Date.AddDays(1), DateEvents.GetDate("PRESENT_DAY_"));
-        Assert.Equal(DateTime.MinValue, DateEvents.GetDate("NO_SUCH_DATE"));
+        // The device's region changes between sessions.
+        CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+        try
+        {
+            s.Command("restart 1");
+            Assert.Equal(golden, DateEvents.GetDate(GoldenIngredient.GoldenDateKey), TimeSpan.FromSeconds(1));
+            Assert.Equal(date.AddHours(1), DateEvents.GetDate("TEST_A"));
+            Assert.Equal(date.AddDays(3), DateEvents.GetDate("TEST_B"));
+            Assert.Equal(Scene.Launch.Date.AddDays(1), DateEvents.GetDate("PRESENT_DAY_"));
+            Assert.Equal(DateTime.MinValue, DateEvents.GetDate("NO_SUCH_DATE"));
+        }
+        finally { CultureInfo.CurrentCulture = region; }
     }
 
     [Fact]
@@ -136,6 +144,12 @@ public class RuleTests
         Assert.Equal(3 * Alchemists.Instance.Rows.Count, bubbles.Rows.Count);
         Assert.Equal("Deane", Alchemists.Instance.GetRow("alc_1")._Names);
         Assert.Equal("Mixture failed", LanguageWizard.GetGameText(Game.rowIds.str_failed));
+
+        var trap = Book_4.Instance.Rows[7];
+        Assert.Equal("6,5", trap.GetStringData("Recipe"));
+        Assert.Equal("6,5", trap[2]);
+        Assert.Contains("{Recipe : 6,5}", trap.ToString());
+        Assert.Equal(new[] { "0,1", "0,2", "2,3" }, new[] { Book_1.Instance.Rows[4][2], Book_2.Instance.Rows[4][2], Book_3.Instance.Rows[4][2] });
     }
 
     static void Check<TId, TRow>(string[] names, int rows, Func<TId, TRow> byId, Func<string, TRow> byName, Func<string, IGoogle2uRow> genByName)

@@ -84,9 +84,8 @@ public class Book_1Row : IGoogle2uRow {
         switch (index) {
             case 0: ret = this._Level.ToString();break; 
             case 1: ret = this._ID.ToString();break; 
-            // List<int>.ToString returns the type name rather than the ids, so this column never
-            // yields the recipe values.
-            case 2: ret = this._Recipe.ToString();break; 
+            // The recipe ids joined by commas, as the sheet's cell holds them, e.g. "0,1".
+            case 2: ret = string.Join(",", this._Recipe);break; 
             case 3: ret = this._Name_Result.ToString();break; 
             case 4: ret = this._EN.ToString();break; 
             case 5: ret = this._ESP.ToString();break; 
@@ -107,7 +106,7 @@ public class Book_1Row : IGoogle2uRow {
         switch (colID) { 
             case "Level": ret = this._Level.ToString();break; 
             case "ID": ret = this._ID.ToString();break; 
-            case "Recipe": ret = this._Recipe.ToString();break; 
+            case "Recipe": ret = string.Join(",", this._Recipe);break; 
             case "Name_Result": ret = this._Name_Result.ToString();break; 
             case "EN": ret = this._EN.ToString();break; 
             case "ESP": ret = this._ESP.ToString();break; 
@@ -123,7 +122,7 @@ public class Book_1Row : IGoogle2uRow {
         string ret = string.Empty; 
         ret += "{Level : " + this._Level.ToString() +"} "; 
         ret += "{ID : " + this._ID.ToString() +"} "; 
-        ret += "{Recipe : " + this._Recipe.ToString() +"} "; 
+        ret += "{Recipe : " + string.Join(",", this._Recipe) +"} "; 
         ret += "{Name_Result : " + this._Name_Result.ToString() +"} "; 
         ret += "{EN : " + this._EN.ToString() +"} "; 
         ret += "{ESP : " + this._ESP.ToString() +"} "; 

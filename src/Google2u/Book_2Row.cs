@@ -115,9 +115,8 @@ namespace Google2u
 				ReturnString = this._ID.ToString ();
 				break;
 			case 2:
-				// List<int>.ToString() yields the list's type name, not its elements, so column 2
-				// never returns the ingredient ids as text.
-				ReturnString = this._Recipe.ToString (); 
+				// The ingredient ids joined by commas, as the sheet's cell holds them, e.g. "0,1".
+				ReturnString = string.Join (",", this._Recipe); 
 				break;
 			case 3:
 				ReturnString = this._Name_Result.ToString (); 
@@ -159,7 +158,7 @@ namespace Google2u
 				ReturnString = this._ID.ToString ();
 				break;
 			case "Recipe":
-				ReturnString = this._Recipe.ToString (); 
+				ReturnString = string.Join (",", this._Recipe); 
 				break;
 			case "Name_Result":
 				ReturnString = this._Name_Result.ToString (); 
@@ -196,7 +195,7 @@ namespace Google2u
 
 			ReturnString += "{Level : " + this._Level.ToString () + "} ";
 			ReturnString += "{ID : " + this._ID.ToString () + "} ";
-			ReturnString += "{Recipe : " + this._Recipe.ToString () + "} ";
+			ReturnString += "{Recipe : " + string.Join (",", this._Recipe) + "} ";
 			ReturnString += "{Name_Result : " + this._Name_Result.ToString () + "} ";
 			ReturnString += "{EN : " + this._EN.ToString () + "} ";
 			ReturnString += "{ESP : " + this._ESP.ToString () + "} ";

@@ -89,9 +89,8 @@ namespace Google2u
 			{
 				case 0: retVal = _Level.ToString(); break;
 				case 1: retVal = _ID.ToString(); break;
-				// List<int>.ToString() yields the type name, not the ids, so this column never
-				// returns the recipe contents; read _Recipe directly for the values.
-				case 2: retVal = _Recipe.ToString(); break;
+				// The recipe ids joined by commas, as the sheet's cell holds them, e.g. "0,1".
+				case 2: retVal = string.Join(",", _Recipe); break;
 				case 3: retVal = _Name_Result.ToString(); break;
 				case 4: retVal = _EN.ToString(); break;
 				case 5: retVal = _ESP.ToString(); break;
@@ -112,7 +111,7 @@ namespace Google2u
 			{
 				case "Level": retVal = _Level.ToString(); break;
 				case "ID": retVal = _ID.ToString(); break;
-				case "Recipe": retVal = _Recipe.ToString(); break;
+				case "Recipe": retVal = string.Join(",", _Recipe); break;
 				case "Name_Result": retVal = _Name_Result.ToString(); break;
 				case "EN": retVal = _EN.ToString(); break;
 				case "ESP": retVal = _ESP.ToString(); break;
@@ -128,7 +127,7 @@ namespace Google2u
 			string retVal = string.Empty;
 			retVal += "{Level : " + _Level.ToString() + "} ";
 			retVal += "{ID : " + _ID.ToString() + "} ";
-			retVal += "{Recipe : " + _Recipe.ToString() + "} ";
+			retVal += "{Recipe : " + string.Join(",", _Recipe) + "} ";
 			retVal += "{Name_Result : " + _Name_Result.ToString() + "} ";
 			retVal += "{EN : " + _EN.ToString() + "} ";
 			retVal += "{ESP : " + _ESP.ToString() + "} ";

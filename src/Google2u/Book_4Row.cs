@@ -113,7 +113,7 @@ namespace Google2u
                     vRet = _ID.ToString();
                     break;
                 case 2:
-                    vRet = _Recipe.ToString();
+                    vRet = string.Join(",", _Recipe);
                     break;
                 case 3:
                     vRet = _Name_Result.ToString();
@@ -153,7 +153,7 @@ namespace Google2u
                     vRet = _ID.ToString();
                     break;
                 case "Recipe":
-                    vRet = _Recipe.ToString();
+                    vRet = string.Join(",", _Recipe);
                     break;
                 case "Name_Result":
                     vRet = _Name_Result.ToString();
@@ -188,7 +188,7 @@ namespace Google2u
             string vRet = string.Empty;
             vRet += "{Level : " + _Level.ToString() + "} ";
             vRet += "{ID : " + _ID.ToString() + "} ";
-            vRet += "{Recipe : " + _Recipe.ToString() + "} ";
+            vRet += "{Recipe : " + string.Join(",", _Recipe) + "} ";
             vRet += "{Name_Result : " + _Name_Result.ToString() + "} ";
             vRet += "{EN : " + _EN.ToString() + "} ";
             vRet += "{ESP : " + _ESP.ToString() + "} ";
