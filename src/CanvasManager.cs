@@ -123,7 +123,7 @@ public class CanvasManager : MonoBehaviour
 
     public void EnableCatalogue()
     {
-        if (NotificationsAlert.instance.isIngredentKeyOn)
+        if (NotificationsAlert.instance.isIngredientKeyOn)
         {
             Ingredientalogue.SetActive(true);
         }

@@ -52,7 +52,7 @@ public class GenericGameStore : MonoBehaviour
     {
         PlayerPrefs.SetInt(StoreKey + ID, 1);
     }
-    public int GetRandomUnLockedItem()
+    public int GetRandomUnlockedItem()
     {
         if (PurchasedStoreItems.Count > 0)
         {

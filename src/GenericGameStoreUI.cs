@@ -40,9 +40,9 @@ public class GenericGameStoreUI : MonoBehaviour {
     }
     public int GetRandomUnlockedItem()
     {
-        return store.GetRandomUnLockedItem();
+        return store.GetRandomUnlockedItem();
     }
-    public bool isItemUnlocekd(int ID)
+    public bool isItemUnlocked(int ID)
     {
         return store.isItemUnlocked(ID);
     }
@@ -88,13 +88,13 @@ public class GenericGameStoreUI : MonoBehaviour {
 
     public void SetRandomSkin()
     {
-        skinManager.SetSkin(store.GetRandomUnLockedItem());
+        skinManager.SetSkin(store.GetRandomUnlockedItem());
         DrawMirrorsAtPage(CurrentPage);
     }
 
     public void MirrorTapped(GenericGameStoreUIMirror selection)
     {
-        if (isItemUnlocekd(selection.currentID))
+        if (isItemUnlocked(selection.currentID))
         {
             skinManager.SetSkin(selection.currentID);
             DrawMirrorsAtPage(CurrentPage);

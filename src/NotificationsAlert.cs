@@ -15,7 +15,7 @@ public class NotificationsAlert : MonoBehaviour
         instance = this;
     }
 
-    public bool isIngredentKeyOn
+    public bool isIngredientKeyOn
     {
         get { return PlayerPrefs.HasKey(IngredientKey); }
     }

@@ -22,9 +22,9 @@ public class ParticleController : MonoBehaviour
 
     public void CreateCoin()
     {
-        SingleCoinAnimation a = Instantiate(coinPrefab).GetComponent<SingleCoinAnimation>();
-        a.gameObject.SetActive(false);
-        coins.Push(a);
+        SingleCoinAnimation coin = Instantiate(coinPrefab).GetComponent<SingleCoinAnimation>();
+        coin.gameObject.SetActive(false);
+        coins.Push(coin);
     }
 
     /// <summary>

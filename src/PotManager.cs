@@ -149,20 +149,20 @@ public class PotManager : MonoBehaviour {
             LeftRecipeSize = RecipesManager.GetRecipesLeft(ingredient.ID);
         }
         index += 1;
-        int dropID = 0;
-        // dropID 2 means both slots are filled and the pot can brew; 0 means at least one slot is
-        // empty.
+        int dropCount = 0;
+        // dropCount 2 means both slots are filled and the pot can brew; 0 means at least one slot
+        // is empty.
         if (LeftRecipeSize != -1 && RightRecipeSize != -1)
         {
-            dropID = 2;
+            dropCount = 2;
         }
         else 
         {
-            dropID = 0;
+            dropCount = 0;
         }
         if (gatherDropTrigger != null)
         {
-            gatherDropTrigger (dropID);
+            gatherDropTrigger (dropCount);
         }
         // Builds a key like "_3_7" from the slot IDs in slot order, matching the first key
         // TryCombineIngredients saves.
@@ -174,7 +174,7 @@ public class PotManager : MonoBehaviour {
                 ResultingIngredients = ResultingIngredients + "_" + OnPotIngredientsData[i].ID;
             }
         }
-        if (dropID >= 2)
+        if (dropCount >= 2)
         {
             // A saved TRY_ key means this pair was already brewed in the current book; the water
             // then flashes one of two colours, depending on whether the pair is a known recipe.
@@ -292,7 +292,7 @@ public class PotManager : MonoBehaviour {
     /// </summary>
     public void DisableIngredientBubble(int ID) 
     {
-        int dropID = 0;
+        int dropCount = 0;
         if (TutorialManager.onTutorial) 
         {
             return;
@@ -314,15 +314,15 @@ public class PotManager : MonoBehaviour {
         PaintWater(NormalWaterColor);
         if (LeftRecipeSize != -1 && RightRecipeSize != -1)
         {
-            dropID = 2;
+            dropCount = 2;
         }
         else 
         {
-            dropID = 0;
+            dropCount = 0;
         }
         if (gatherDropTrigger != null)
         {
-            gatherDropTrigger (dropID);
+            gatherDropTrigger (dropCount);
         }
         DrawRecipeBubbles();
     }
@@ -481,10 +481,10 @@ public class PotManager : MonoBehaviour {
 
     public void GiveCoins (int Ammount) 
     {
-        StartCoroutine(Givecoins(Ammount));
+        StartCoroutine(GiveCoinsRoutine(Ammount));
     }
 
-    IEnumerator Givecoins (int Ammount = 0) 
+    IEnumerator GiveCoinsRoutine (int Ammount = 0) 
     {
         // Amounts up to 15 are spawned one coin at a time; a larger amount, such as 22, gives 15
         // singles plus one batch of 7.

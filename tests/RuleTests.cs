@@ -77,7 +77,7 @@ public class RuleTests
     {
         var s = Scene.New("Market_CustomKey_0", 0);
         Assert.True(s.Store.isItemUnlocked(0));
-        Assert.Equal(0, s.Store.GetRandomUnLockedItem());
+        Assert.Equal(0, s.Store.GetRandomUnlockedItem());
         s.Do("click Menu", "click Alchemists", "click Mirror1");
         Assert.Equal("0, owned 0", s.Line("alchemist"));
 
