@@ -66,15 +66,15 @@ public class CanvasManager : MonoBehaviour
         instance = this;
         BioWindow.instance = _bioWindow;
 
-        PotManager.emptyStateTrigger = new System.Action(SetEmptyUI);
-        PotManager.cookingStateTrigger = new System.Action(SetCookingUI);
-        PotManager.gatherStateTrigger = new System.Action<int>(SetGatherUI);
-        PotManager.gatherDropTrigger = new System.Action<int>(EnableMergeButton);
+        PotManager.emptyStateTrigger = SetEmptyUI;
+        PotManager.cookingStateTrigger = SetCookingUI;
+        PotManager.gatherStateTrigger = SetGatherUI;
+        PotManager.gatherDropTrigger = EnableMergeButton;
 
-        PotManager.potReadyToCook = new System.Action(PotReady);
+        PotManager.potReadyToCook = PotReady;
 
-        Inventory.CoinCountChanged = new System.Action<int>(UpdateCoinsUI);
-        Inventory.GemCountChanged = new System.Action<int>(UpdateGemsUI);
+        Inventory.CoinCountChanged = UpdateCoinsUI;
+        Inventory.GemCountChanged = UpdateGemsUI;
 		RecipesManager.BookLoaded += SetBookCover;
 
         // Loading runs after the coin and gem callbacks are set so the labels receive the saved
@@ -302,14 +302,14 @@ public class CanvasManager : MonoBehaviour
 
     void SetEmptyUI()
     {
-        collectButton.gameObject.SetActive(false);
+        collectButton.SetActive(false);
         timerLabel.gameObject.SetActive(false);
         resultRenderer.gameObject.SetActive(false);
     }
 
     void SetCookingUI()
     {
-        collectButton.gameObject.SetActive(false);
+        collectButton.SetActive(false);
         MergeButton.gameObject.SetActive(false);
         timerLabel.gameObject.SetActive(true);
     }
@@ -320,7 +320,7 @@ public class CanvasManager : MonoBehaviour
     /// </summary>
     void SetGatherUI(int iD)
     {
-        collectButton.gameObject.SetActive(true);
+        collectButton.SetActive(true);
         timerLabel.gameObject.SetActive(false);
         MergeButton.gameObject.SetActive(false);
 

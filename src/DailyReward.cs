@@ -242,7 +242,6 @@ public class DailyReward : MonoBehaviour
         int FixedAmmount = Coins >= 15 ? Coins - 15 : 0;
         int Loops = Coins >= 15 ? 15 : Coins; 
 
-        float tLerp = 0;
         WaitForSeconds waitTime = new WaitForSeconds(0.1f);
 
         for (int i = 0; i < Loops; i++)

@@ -116,7 +116,7 @@ public class GameShare : MonoBehaviour {
             }
             for (int i = 0; i < PushAlchemistShare.Length; i++)
             {
-                PushAlchemistShare[i].transform.transform.localPosition = new Vector3(PushAlchemistShare[i].transform.localPosition.x, PushAlchemistShare[i].transform.localPosition.y-40, PushAlchemistShare[i].transform.localPosition.z);
+                PushAlchemistShare[i].transform.localPosition = new Vector3(PushAlchemistShare[i].transform.localPosition.x, PushAlchemistShare[i].transform.localPosition.y-40, PushAlchemistShare[i].transform.localPosition.z);
             }
             Texture2D tex = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
             yield return new WaitForEndOfFrame();
@@ -129,7 +129,7 @@ public class GameShare : MonoBehaviour {
             Inventory.AddCoins(100);
             for (int i = 0; i < PushAlchemistShare.Length; i++)
             {
-                PushAlchemistShare[i].transform.transform.localPosition = new Vector3(PushAlchemistShare[i].transform.localPosition.x, PushAlchemistShare[i].transform.localPosition.y + 40, PushAlchemistShare[i].transform.localPosition.z);
+                PushAlchemistShare[i].transform.localPosition = new Vector3(PushAlchemistShare[i].transform.localPosition.x, PushAlchemistShare[i].transform.localPosition.y + 40, PushAlchemistShare[i].transform.localPosition.z);
             }
         }
 

@@ -20,7 +20,7 @@ public class GenericGameStoreUI : MonoBehaviour {
 
     int GetPageLimit()
     {
-        return Mathf.CeilToInt((float)store.GetItemsCount() / (float)mirrors.Length);
+        return Mathf.CeilToInt((float)store.GetItemsCount() / mirrors.Length);
     }
 
     public void PurchaseRandomItem()

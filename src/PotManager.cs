@@ -459,7 +459,6 @@ public class PotManager : MonoBehaviour {
     /// </summary>
     private IEnumerator CallGoldGift (int Ammount = 10) 
     {
-        int RewardCount = 1;
         float fixedReward = 0;
         bool ExtraGive = false;
         if (Ammount > 15)
@@ -469,7 +468,7 @@ public class PotManager : MonoBehaviour {
         }
         for (int i = 0; i < Mathf.Min(Ammount, 15); i++) 
         {
-            ParticleController.SpawnCoinAtPosition(WaterSprites[0].transform.position, RewardCount, tween);
+            ParticleController.SpawnCoinAtPosition(WaterSprites[0].transform.position, 1, tween);
             yield return new WaitForSeconds(0.1f);
         }
         if (ExtraGive)
@@ -509,11 +508,9 @@ public class PotManager : MonoBehaviour {
     public int GetCurrentIngredientsID () 
     {
         List<int> OrderedIngredients = new List<int>();
-        string key = string.Empty;
         for (int i = 0; i < OnPotIngredientsData.Length; i++) 
         {
             OrderedIngredients.Add(OnPotIngredientsData[i].ID);
-            key = key + "_" + OnPotIngredientsData[i].ID;
         }
         ChichenMergeData Pair = RecipesManager.instance.TryGetPairData(OrderedIngredients.ToArray());
         if (Pair != null)
