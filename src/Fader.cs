@@ -14,7 +14,7 @@ public class Fader : MonoBehaviour
     public bool FadeOutOnEnable;
     public bool FadeInOnEnable;
 
-    Color FadeInColor = new Color(1f, 1f, 1f, 1f);
+    Color FadeInColor = Color.white;
     Color FadeOutColor = new Color(1f, 1f, 1f, 0f);
 
     WaitForFixedUpdate waitTime = new WaitForFixedUpdate();

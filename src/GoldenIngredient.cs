@@ -91,7 +91,7 @@ public class GoldenIngredient : MonoBehaviour {
                 closeRoutine = DisableAfterTime();
                 StartCoroutine(closeRoutine);
             }
-            shineRenderer.color = new Color(1, 1, 1, 1);
+            shineRenderer.color = Color.white;
             tween.RunTween();
             ParticleController.SpawnCoinAtPosition(transform.position);
         }

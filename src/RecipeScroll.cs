@@ -22,7 +22,7 @@ public class RecipeScroll : MonoBehaviour {
     float lastMousePosition;
 
     void Awake () {
-        backGroundMaterial.SetTextureOffset("_MainTex", new Vector2(0,0));
+        backGroundMaterial.SetTextureOffset("_MainTex", Vector2.zero);
     }
     
     void Update () {
